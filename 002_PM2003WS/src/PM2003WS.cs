@@ -3,6 +3,9 @@ using System.Web;
 using System.Web.Services;
 using Microsoft.SharePoint;
 using Microsoft.SharePoint.WebControls;
+using Microsoft.SharePoint.Portal;
+using Microsoft.SharePoint.Portal.Topology;
+using Microsoft.SharePoint.Portal.UserProfiles;
 
 namespace PM2003WS
 {
@@ -243,6 +246,28 @@ namespace PM2003WS
 				return false;
 			}
 			return true;
+		}
+
+		/// <summary>
+		/// Adds a quick link to sFileUrl, titled with the file's name, to the profile of account
+		/// sAccount on the portal at sSite.
+		/// </summary>
+		[WebMethod]
+		public bool AddQuickLink(string sAccount, string sFileUrl, string sSite)
+		{
+			try
+			{
+				PortalSite portal = new TopologyManager().PortalSites[new Uri(sSite)];
+				UserProfileManager profileManager = new UserProfileManager(PortalApplication.GetContext(portal));
+				UserProfile profile = profileManager.GetUserProfile(sAccount);
+				string sTitle = sFileUrl.Substring(sFileUrl.LastIndexOf('/') + 1);
+				profile.QuickLinks.Add(sTitle, sFileUrl, QuickLinkGroupType.General, null, Privacy.Public);
+				return true;
+			}
+			catch (Exception ex)
+			{
+				return false;
+			}
 		}
 	}
 }

@@ -921,10 +921,10 @@ namespace PMLink2003
 		/// </summary>
 		private bool TestConnectUrl(string sSite,string sUserName,string sDomain,string sPassword)
 		{
-			PMLink2003.UploadDoc.PM2003WS udprxy = null;
+			PMLinkWS.PM2003WS udprxy = null;
 			try
 			{
-				udprxy = new PMLink2003.UploadDoc.PM2003WS(m_sSite);
+				udprxy = new PMLinkWS.PM2003WS(m_sSite);
 			}
 			catch
 			{
@@ -1055,10 +1055,10 @@ namespace PMLink2003
 		private bool GetListPermission(string sListName)
 		{
 			bool bPermission = false;
-			PMLink2003.UploadDoc.PM2003WS ssvc = null;
+			PMLinkWS.PM2003WS ssvc = null;
 			try
 			{
-				ssvc = new PMLink2003.UploadDoc.PM2003WS(m_sSite);
+				ssvc = new PMLinkWS.PM2003WS(m_sSite);
 				ssvc.Credentials = m_myCreCache;
 			}
 			catch
@@ -1178,7 +1178,7 @@ namespace PMLink2003
 				return;
 			}
 			string sTitle = btnCreateFolder.Text;
-			SetFdName dlgName = new SetFdName(sTitle);
+			SetName dlgName = new SetName(sTitle);
 			DialogResult dlgRes = dlgName.ShowDialog(this);
 			if(dlgRes==DialogResult.Abort)
 			{
@@ -1250,10 +1250,10 @@ namespace PMLink2003
 				return;
 			}
 			this.Cursor=Cursors.WaitCursor;
-			PMLink2003.UploadDoc.PM2003WS udprxy=null;
+			PMLinkWS.PM2003WS udprxy=null;
 			try
 			{
-				udprxy = new PMLink2003.UploadDoc.PM2003WS(m_sSite);
+				udprxy = new PMLinkWS.PM2003WS(m_sSite);
 				udprxy.Credentials = m_myCreCache;
 			}
 			catch
@@ -1402,10 +1402,10 @@ namespace PMLink2003
 				MessageBox.Show(rm.GetString("msg_FileURLErr"),"SharePoint 2003");
 				return;
 			}
-			PMLink2003.UploadDoc.PM2003WS udprxy=null;
+			PMLinkWS.PM2003WS udprxy=null;
 			try
 			{
-				udprxy = new PMLink2003.UploadDoc.PM2003WS(m_sSite);
+				udprxy = new PMLinkWS.PM2003WS(m_sSite);
 				udprxy.Credentials = m_myCreCache;
 			}
 			catch

@@ -21,6 +21,10 @@ namespace PMLinkWS {
             this.Url = "http://sharepoint.example/_vti_bin/PM2003WS.asmx";
         }
         
+        public PM2003WS(string sSite) {
+            this.Url = sSite + "/_vti_bin/PM2003WS.asmx";
+        }
+        
         /// <summary>
         /// With wrapped literal style, the action URI, the namespace and the parameter names all go
         /// on the wire. Renaming inFile or comment changes the request the server receives.
@@ -64,7 +68,7 @@ namespace PMLinkWS {
         }
         
         [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/UploadDocument", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
-        public string UploadDocument(string fileName, [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] fileContents, string targetFolder, int nMethod) {
+        public bool UploadDocument(string fileName, [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] fileContents, string targetFolder, int nMethod) {
             // Arguments are matched by position, so this order must follow the parameter order of
             // UploadDocument.
             object[] results = this.Invoke("UploadDocument", new object[] {
@@ -72,7 +76,7 @@ namespace PMLinkWS {
                         fileContents,
                         targetFolder,
                         nMethod});
-            return ((string)(results[0]));
+            return ((bool)(results[0]));
         }
         
         public System.IAsyncResult BeginUploadDocument(string fileName, byte[] fileContents, string targetFolder, int nMethod, System.AsyncCallback callback, object asyncState) {
@@ -83,14 +87,33 @@ namespace PMLinkWS {
                         nMethod}, callback, asyncState);
         }
         
-        public string EndUploadDocument(System.IAsyncResult asyncResult) {
+        public bool EndUploadDocument(System.IAsyncResult asyncResult) {
             object[] results = this.EndInvoke(asyncResult);
-            return ((string)(results[0]));
+            return ((bool)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetUserPermission", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public int GetUserPermission() {
+            object[] results = this.Invoke("GetUserPermission", new object[0]);
+            return ((int)(results[0]));
         }
         
         public System.IAsyncResult BeginGetUserPermission(System.AsyncCallback callback, object asyncState) {
             // Sends no arguments, but the empty array is still required.
             return this.BeginInvoke("GetUserPermission", new object[0], callback, asyncState);
+        }
+        
+        public int EndGetUserPermission(System.IAsyncResult asyncResult) {
+            object[] results = this.EndInvoke(asyncResult);
+            return ((int)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/HasFileExist", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool HasFileExist(string sFileName, string sTargetFolder) {
+            object[] results = this.Invoke("HasFileExist", new object[] {
+                        sFileName,
+                        sTargetFolder});
+            return ((bool)(results[0]));
         }
         
         public System.IAsyncResult BeginHasFileExist(string sFileName, string sTargetFolder, System.AsyncCallback callback, object asyncState) {
@@ -99,11 +122,45 @@ namespace PMLinkWS {
                         sTargetFolder}, callback, asyncState);
         }
         
+        public bool EndHasFileExist(System.IAsyncResult asyncResult) {
+            object[] results = this.EndInvoke(asyncResult);
+            return ((bool)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/AddQuickLink", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool AddQuickLink(string sAccount, string sFileUrl, string sSite) {
+            object[] results = this.Invoke("AddQuickLink", new object[] {
+                        sAccount,
+                        sFileUrl,
+                        sSite});
+            return ((bool)(results[0]));
+        }
+        
         public System.IAsyncResult BeginAddQuickLink(string sAccount, string sFileUrl, string sSite, System.AsyncCallback callback, object asyncState) {
             return this.BeginInvoke("AddQuickLink", new object[] {
                         sAccount,
                         sFileUrl,
                         sSite}, callback, asyncState);
+        }
+        
+        public bool EndAddQuickLink(System.IAsyncResult asyncResult) {
+            object[] results = this.EndInvoke(asyncResult);
+            return ((bool)(results[0]));
+        }
+
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/CreateMyFolder", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool CreateMyFolder(string sListName, string sFolderName) {
+            object[] results = this.Invoke("CreateMyFolder", new object[] {
+                        sListName,
+                        sFolderName});
+            return ((bool)(results[0]));
+        }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://tempuri.org/GetPermissonOfList", RequestNamespace="http://tempuri.org/", ResponseNamespace="http://tempuri.org/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool GetPermissonOfList(string sListName) {
+            object[] results = this.Invoke("GetPermissonOfList", new object[] {
+                        sListName});
+            return ((bool)(results[0]));
         }
     }
 }

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" Class="PM2003WS.PM2003WS" %>
