@@ -1607,6 +1607,8 @@ namespace PMLink2003
 				wsList.AddList(sFolderName,"",nTemplate);
 				// The new list goes to the top and is selected, which reloads the tree.
 				cmbList.Items.Insert(0,sFolderName);
+				// Where the insert leaves the index at 0 (Mono), -1 first makes the change below reload.
+				cmbList.SelectedIndex=-1;
 				cmbList.SelectedIndex=0;
 				if(m_bNullSite)
 				{
