@@ -34,7 +34,7 @@ public class SiteFixture : IDisposable
 
 	public void Dispose()
 	{
-		Run("kill", "-TERM -" + host.Id);
+		Run("kill", "-TERM -- -" + host.Id);
 		Run("rm", "-rf " + Site);
 	}
 
