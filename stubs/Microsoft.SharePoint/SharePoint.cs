@@ -28,7 +28,7 @@ namespace Microsoft.SharePoint
 		internal readonly string UserName;
 		internal readonly XmlDocument Site = new XmlDocument();
 
-		public SPWeb(string root, string userName)
+		internal SPWeb(string root, string userName)
 		{
 			Root = root;
 			UserName = userName;
@@ -46,7 +46,7 @@ namespace Microsoft.SharePoint
 		}
 
 		/// <summary>The user's element; a name may carry a domain ("DOMAIN\user").</summary>
-		public XmlElement User
+		internal XmlElement User
 		{
 			get
 			{
@@ -136,7 +136,7 @@ namespace Microsoft.SharePoint
 	public class SPList
 	{
 		private readonly SPWeb web;
-		public readonly XmlElement Element;
+		internal readonly XmlElement Element;
 
 		internal SPList(SPWeb web, XmlElement element)
 		{
