@@ -159,12 +159,13 @@ public class ClientTests
 		OnServer("new7a.txt", "alice");
 		OnServer("new7b.txt", null);
 		string tooLong = "new" + new string('y', 120) + ".txt";
-		FileList(4, "new7a.txt", "new7b.txt", "missing.txt", tooLong);
-		string output = Run("SetFolder:node:Plans", "SetFolder:IDOK", "UploadSet:answer:0:all");
+		FileList(5, "new7a.txt", "new7b.txt", "missing.txt", tooLong, "new7c.txt");
+		string output = Run("SetFolder:node:Plans", "SetFolder:hold:new7c.txt", "SetFolder:IDOK", "UploadSet:answer:0:all");
 		Assert.Equal("UploadSet: new7a.txt apply-all shown: True\nUploadErr: " + job + "\\missing.txt\nUploadErr: " + job + "\\" + tooLong + "\nexit\n", output);
 		Assert.False(File.Exists(site.Disk("TeamDocs/Plans/" + tooLong)));
 		Assert.Equal("local new7a.txt", File.ReadAllText(site.Disk("TeamDocs/Plans/new7a.txt")));
 		Assert.Equal("local new7b.txt", File.ReadAllText(site.Disk("TeamDocs/Plans/new7b.txt")));
+		Assert.Equal("local new7c.txt", File.ReadAllText(site.Disk("TeamDocs/Plans/new7c.txt")));
 		Assert.Null(site.CheckedOutTo("TeamDocs/Plans/new7a.txt"));
 	}
 

@@ -578,12 +578,14 @@ namespace PMLink2003
 					{
 						GetWindowPlacement(cfghWnd,ref struWindowPlacement);
 						struWindowPlacement.showCmd=SW_RESTORE;
+						SetWindowPlacement(cfghWnd,ref struWindowPlacement);
 						SetForegroundWindow(cfghWnd); 
 					}
 					else
 					{
 						GetWindowPlacement(mainhWnd,ref struWindowPlacement);
 						struWindowPlacement.showCmd=SW_RESTORE;
+						SetWindowPlacement(mainhWnd,ref struWindowPlacement);
 						SetForegroundWindow(mainhWnd); 
 					}
 
@@ -1476,7 +1478,7 @@ namespace PMLink2003
 					try
 					{
 						// The whole file is read into memory before the service call.
-						FileStream sFile = new FileStream(tempPath,FileMode.Open);
+						FileStream sFile = new FileStream(tempPath,FileMode.Open,FileAccess.Read,FileShare.ReadWrite);
 						byte[] pByte = new byte[sFile.Length];
 						sFile.Read(pByte,0,(int)sFile.Length);
 						sFile.Close();

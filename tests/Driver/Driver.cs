@@ -1,15 +1,19 @@
 // Runs PMLink2003 as its users do, for the client's tests: "Driver.exe JOBFILE STEP..." calls
 // SetFolder's Main, which takes JOBFILE as its argument, and a timer on the UI thread plays the
 // user: it prints each message box and UploadErr list, and does the next step when its window is
-// on top. A step is "Window:action:argument...".
+// on top. A step is "Window:action:argument..."; "SetFolder:hold:NAME" keeps a job file open for
+// writing, as an editor does.
 using System;
 using System.Collections;
+using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
 
 static class Driver
 {
 	static Queue steps;
+	static string jobFolder;
+	static FileStream held;
 
 	static object Field(object owner, string name)
 	{
@@ -33,7 +37,7 @@ static class Driver
 	static void Main(string[] args)
 	{
 		steps = new Queue(args);
-		steps.Dequeue();
+		jobFolder = ((string)steps.Dequeue()).Substring(0, args[0].LastIndexOf('\\') + 1);
 		Timer timer = new Timer();
 		timer.Interval = 100;
 		timer.Tick += Tick;
@@ -92,6 +96,9 @@ static class Driver
 					foreach (TreeNode node in tree.SelectedNode.Nodes)
 						if (node.Text == step[i])
 							tree.SelectedNode = node;
+				break;
+			case "SetFolder:hold":
+				held = new FileStream(jobFolder + step[2], FileMode.Open, FileAccess.ReadWrite, FileShare.Read);
 				break;
 			case "SetFolder:checkout":
 				((RadioButton)Field(form, "rdCheckOut")).Checked = true;
