@@ -37,7 +37,8 @@ static class Driver
 	static void Main(string[] args)
 	{
 		steps = new Queue(args);
-		jobFolder = ((string)steps.Dequeue()).Substring(0, args[0].LastIndexOf('\\') + 1);
+		steps.Dequeue();
+		jobFolder = args[0].Substring(0, args[0].LastIndexOf('\\') + 1);
 		Timer timer = new Timer();
 		timer.Interval = 100;
 		timer.Tick += Tick;
