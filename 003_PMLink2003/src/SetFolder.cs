@@ -1420,9 +1420,9 @@ namespace PMLink2003
 			for(int i=0;i<m_LstFileName.Count;i++)
 			{
 				string tempPath = m_LstFileName[i].ToString();
-				//Convert：取出文件名
+				//取出文件名
 				string sFileName = tempPath.Substring(tempPath.LastIndexOf(@"\")+1);
-				//Convert：文档库上文件的URL路径
+				//文档库上文件的URL路径
 				string sCurFile = sCurFolder + "/" + sFileName;
 				// sCurFile is relative to the site, so the 128-character limit excludes the site
 				// part. The 260-character limit applies to the full URL. Files over either limit
@@ -1467,7 +1467,7 @@ namespace PMLink2003
 						// reported as failed, and the folder is not opened afterwards.
 						if(m_nChoose==2)
 						{
-							//Convert：为跳过，把当前文件以及后面的文件加入错误列表中
+							//为跳过，把当前文件以及后面的文件加入错误列表中
 							for(int j=i;j<m_LstFileName.Count;j++)
 							{
 								sFailedFiles += m_LstFileName[j].ToString() + '*';
