@@ -557,11 +557,11 @@ namespace PMLink2003
 		{
 			//查看是否已有此程序的运行
 			ResourceManager rmt = new ResourceManager("PMLink2003.MsgStrings",typeof(UserInfo).Assembly);
-			bool bExisted;
+			bool bCreatedNew;
 			// The named mutex allows one running instance. A later launch only brings an existing
 			// window forward and then exits without reading its arguments.
-			Mutex runOnce = new Mutex(true,"SPS2003",out bExisted);
-			if(!bExisted)
+			Mutex runOnce = new Mutex(true,"SPS2003",out bCreatedNew);
+			if(!bCreatedNew)
 			{
 
 				string sTitle = rmt.GetString("IDS_TRANSTITLE");
@@ -594,18 +594,18 @@ namespace PMLink2003
 				return;
 			}
 
-			string[] arga = System.Environment.GetCommandLineArgs();
-			if(arga==null)
+			string[] args = System.Environment.GetCommandLineArgs();
+			if(args==null)
 			{	
 				return;
 			}
 
-			if(arga.Length<2)
+			if(args.Length<2)
 			{
 				return;
 			}
 
-			string sFileName = arga[1];
+			string sFileName = args[1];
 			if(!File.Exists(sFileName))
 			{
 				string msgfileerr = rmt.GetString("msg_FileLstErr");
@@ -635,20 +635,20 @@ namespace PMLink2003
 		{
 			ResourceManager rmt = new ResourceManager("PMLink2003.MsgStrings",typeof(UserInfo).Assembly);
 			this.Text = rmt.GetString("IDS_TRANSTITLE");
-			string[] arga = System.Environment.GetCommandLineArgs();
-			if(arga==null)
+			string[] args = System.Environment.GetCommandLineArgs();
+			if(args==null)
 			{	
 				System.Windows.Forms.Application.Exit();
 				return;
 			}
 
-			if(arga.Length<2)
+			if(args.Length<2)
 			{
 				System.Windows.Forms.Application.Exit();
 				return;
 			}
 
-			string sFileName = arga[1];
+			string sFileName = args[1];
 			if(!File.Exists(sFileName))
 			{
 				string msgfileerr = rmt.GetString("msg_FileLstErr");
@@ -1124,20 +1124,20 @@ namespace PMLink2003
 		/// </summary>
 		private void ShowSubFolder(TreeNode prtNode,string sSubFolder,string a_sSite,PMLink2003.SiteWS.SiteData srvSiteData)
 		{
-			PMLink2003.SiteWS._sFPUrl[] ErrUrlNames=null;
+			PMLink2003.SiteWS._sFPUrl[] vUrls=null;
 			try
 			{
-				srvSiteData.EnumerateFolder(sSubFolder,out ErrUrlNames);
+				srvSiteData.EnumerateFolder(sSubFolder,out vUrls);
 			}
 			catch
 			{
 				return;
 			}
-			if(ErrUrlNames==null)
+			if(vUrls==null)
 			{
 				return;
 			}
-			int ncount = ErrUrlNames.Length;
+			int ncount = vUrls.Length;
 			if(ncount<=0)
 				return;
 			for(int i=0;i<ncount;i++)
@@ -1145,7 +1145,7 @@ namespace PMLink2003
 				bool bfolder=false;
 				try
 				{
-					bfolder=ErrUrlNames[i].IsFolder;
+					bfolder=vUrls[i].IsFolder;
 				}
 				catch
 				{
@@ -1153,7 +1153,7 @@ namespace PMLink2003
 				}
 				if(bfolder)
 				{	
-					string sSubUrl = ErrUrlNames[i].Url.ToString();
+					string sSubUrl = vUrls[i].Url.ToString();
 					string sSubFd = sSubUrl.Substring(sSubUrl.LastIndexOf("/")+1);
 					if(sSubFd.CompareTo("Forms")==0 || sSubFd.CompareTo("_w")==0 || sSubFd.CompareTo("_t")==0)
 					{
@@ -1559,8 +1559,8 @@ namespace PMLink2003
 			{
 				return;
 			}
-			string sFolderName = dlgName.m_sFolder;
-			if(sFolderName==string.Empty)
+			string sListName = dlgName.m_sFolder;
+			if(sListName==string.Empty)
 			{
 				return;
 			}
@@ -1592,10 +1592,10 @@ namespace PMLink2003
 			bool flag = false;
 			try
 			{
-				wsList.GetList(sFolderName);
+				wsList.GetList(sListName);
 				ResourceManager rm = new ResourceManager("PMLink2003.MsgStrings",typeof(UserInfo).Assembly);
 				string sMsg = rm.GetString("msg_LstExist");
-				MessageBox.Show(String.Format(sMsg,sFolderName),"SharePoint 2003");
+				MessageBox.Show(String.Format(sMsg,sListName),"SharePoint 2003");
 				this.Cursor=Cursors.Default;
 			}
 			catch
@@ -1606,9 +1606,9 @@ namespace PMLink2003
 
 			try
 			{
-				wsList.AddList(sFolderName,"",nTemplate);
+				wsList.AddList(sListName,"",nTemplate);
 				// The new list goes to the top and is selected, which reloads the tree.
-				cmbList.Items.Insert(0,sFolderName);
+				cmbList.Items.Insert(0,sListName);
 				// Where the insert leaves the index at 0 (Mono), -1 first makes the change below reload.
 				cmbList.SelectedIndex=-1;
 				cmbList.SelectedIndex=0;
