@@ -152,7 +152,6 @@ public class Service : System.Web.Services.WebService
 
             web.CurrentUser.Update();
 
-            bAdmin = false;
             bAdmin = pc.DoesUserHavePermissions(SPRights.ManageLists);
             
             if (bAdmin == true)

@@ -63,7 +63,7 @@ namespace PM2003WS
 						file.CheckIn(comment);
 						return true;
 					} 
-					catch (Exception ex) 
+					catch (Exception) 
 					{
 						return false;
 					}
@@ -91,7 +91,7 @@ namespace PM2003WS
 						file.CheckOut();
 						return true;
 					}
-					catch (Exception ex)
+					catch (Exception)
 					{
 						return false;
 					}	
@@ -134,7 +134,7 @@ namespace PM2003WS
 				folder.Files.Add(fileName ,fileContents , true);
 				return true;
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				return false;
 			}				
@@ -173,8 +173,7 @@ namespace PM2003WS
                 SPWeb web = SPControl.GetContextWeb(Context);			
 				SPPermissionCollection roleAssignments = web.Permissions;
 				web.CurrentUser.Update();	
-				bool bResult = false;
-				bResult = roleAssignments.DoesUserHavePermissions(SPRights.ManageLists);
+				bool bResult = roleAssignments.DoesUserHavePermissions(SPRights.ManageLists);
 				if (bResult)
 				{
 					nPermission = 1;
@@ -241,7 +240,7 @@ namespace PM2003WS
 				}			
 
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				return false;
 			}
@@ -264,7 +263,7 @@ namespace PM2003WS
 				profile.QuickLinks.Add(sTitle, sFileUrl, QuickLinkGroupType.General, null, Privacy.Public);
 				return true;
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				return false;
 			}

@@ -1229,7 +1229,6 @@ namespace PMLink2003
 			// "Team Docs", URL name "TeamDocs", node "Team Docs/Plans" and new folder "Q1" give
 			// "TeamDocs/Plans/Q1".
 			string sCurFolder = selnode.FullPath;
-			int nCurFd=sCurFolder.Length;
 			int nListName=sListName.Length;
 			if(sCurFolder.StartsWith(sListName))
 			{
@@ -1248,7 +1247,7 @@ namespace PMLink2003
 			{
 				ResourceManager rm = new ResourceManager("PMLink2003.MsgStrings",typeof(UserInfo).Assembly);
 				string sMsg = rm.GetString("msg_URLErr");
-				MessageBox.Show(String.Format(sMsg),"SharePoint 2003");
+				MessageBox.Show(sMsg,"SharePoint 2003");
 				return;
 			}
 			this.Cursor=Cursors.WaitCursor;
@@ -1385,7 +1384,6 @@ namespace PMLink2003
 			// Same title-to-URL mapping as in btnCreateFolder_Click, so uploads go to the URL path
 			// of the selected node.
 			string sCurFolder = selnode.FullPath;
-			int nCurFd=sCurFolder.Length;
 			int nListName=sListName.Length;
 			if(sCurFolder.StartsWith(sListName))
 			{
@@ -1568,7 +1566,7 @@ namespace PMLink2003
 			{
 				ResourceManager rm = new ResourceManager("PMLink2003.MsgStrings",typeof(UserInfo).Assembly);
 				string sMsg = rm.GetString("msg_URLErr");
-				MessageBox.Show(String.Format(sMsg),"SharePoint 2003");
+				MessageBox.Show(sMsg,"SharePoint 2003");
 				return;
 			}
 			this.Cursor=Cursors.WaitCursor;
