@@ -147,12 +147,12 @@ namespace PM2003WS
 			try
 			{
                 SPWeb web = SPControl.GetContextWeb(Context);
-				SPList listTest =  web.Lists[sListName];
-				SPPermissionCollection roleAssignments = listTest.Permissions;
+				SPList list =  web.Lists[sListName];
+				SPPermissionCollection permissions = list.Permissions;
 				// CurrentUser.Update() runs before the rights check; if it throws, the catch
 				// reports no permission.
 				web.CurrentUser.Update();
-				bResult = roleAssignments.DoesUserHavePermissions(SPRights.AddListItems);
+				bResult = permissions.DoesUserHavePermissions(SPRights.AddListItems);
 			}
 			catch
 			{
@@ -171,9 +171,9 @@ namespace PM2003WS
 			try
 			{
                 SPWeb web = SPControl.GetContextWeb(Context);			
-				SPPermissionCollection roleAssignments = web.Permissions;
+				SPPermissionCollection permissions = web.Permissions;
 				web.CurrentUser.Update();	
-				bool bResult = roleAssignments.DoesUserHavePermissions(SPRights.ManageLists);
+				bool bResult = permissions.DoesUserHavePermissions(SPRights.ManageLists);
 				if (bResult)
 				{
 					nPermission = 1;
@@ -182,7 +182,7 @@ namespace PM2003WS
 				{
 					// AddListItems is checked only when ManageLists is missing, so a manager
 					// always gets 1, never 2.
-					bResult = roleAssignments.DoesUserHavePermissions(SPRights.AddListItems);
+					bResult = permissions.DoesUserHavePermissions(SPRights.AddListItems);
 					if (bResult)
 						nPermission = 2;
 				}
@@ -200,7 +200,7 @@ namespace PM2003WS
 		{
 			// Names are matched case-insensitively by lowering both sides; a null sFileName throws
 			// here, outside the try, so the call fails instead of returning false.
-			string sFileCustom = sFileName.ToLower();
+			string sLookFor = sFileName.ToLower();
 			try
 			{
                 SPWeb web = SPControl.GetContextWeb(Context);			
@@ -208,7 +208,7 @@ namespace PM2003WS
 				SPFileCollection fileCollection = folder.Files;
 				foreach (SPFile file in fileCollection)
 				{
-					if (file.Name.ToLower().CompareTo(sFileCustom) == 0)
+					if (file.Name.ToLower().CompareTo(sLookFor) == 0)
 					{
 						return true;
 					}
