@@ -26,28 +26,28 @@ internal class Module
     /// or its buffer is never released.
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void StringDestruct(ATL.a* self);
+    public static extern unsafe void StringDestruct(ATL.CStringT* self);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity, SpecialName]
-    public static extern unsafe ATL.a* StringConstruct(ATL.a* self, ATL.a* source);
+    public static extern unsafe ATL.CStringT* StringConstruct(ATL.CStringT* self, ATL.CStringT* source);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int StringGetLength(ATL.l* self);
+    public static extern unsafe int StringGetLength(ATL.CSimpleStringT* self);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public static extern unsafe sbyte* StringGetText(ATL.l* self);
+    public static extern unsafe sbyte* StringGetText(ATL.CSimpleStringT* self);
 
     /// <summary>
     /// Both lengths count characters and leave out the terminating null.
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void StringConcatenate(ATL.l* self, sbyte* first, int firstLength, sbyte* second, int secondLength);
+    public static extern unsafe void StringConcatenate(ATL.CSimpleStringT* self, sbyte* first, int firstLength, sbyte* second, int secondLength);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.IAtlStringMgr* StringGetManager(ATL.l* self);
+    public static extern unsafe ATL.IAtlStringMgr* StringGetManager(ATL.CSimpleStringT* self);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity, SpecialName]
-    public static extern unsafe ATL.a* StringConstruct(ATL.a* self, ATL.IAtlStringMgr* manager);
+    public static extern unsafe ATL.CStringT* StringConstruct(ATL.CStringT* self, ATL.IAtlStringMgr* manager);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
     public static extern unsafe int TextLength(sbyte* text);
@@ -56,10 +56,10 @@ internal class Module
     public static extern unsafe ATL.IAtlStringMgr* AfxGetStringManager();
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.a* StringAssign(ATL.a* self, char* text);
+    public static extern unsafe ATL.CStringT* StringAssign(ATL.CStringT* self, char* text);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity, SpecialName]
-    public static extern unsafe ATL.l* SimpleStringConstruct(ATL.l* self, ATL.IAtlStringMgr* manager);
+    public static extern unsafe ATL.CSimpleStringT* SimpleStringConstruct(ATL.CSimpleStringT* self, ATL.IAtlStringMgr* manager);
 
     /// <summary>
     /// Memory must be released by the call that matches how it was allocated. Freeing a block from
@@ -79,14 +79,14 @@ internal class Module
     /// the length from the terminating null.
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public static extern unsafe void StringReleaseBuffer(ATL.l* self, int newLength);
+    public static extern unsafe void StringReleaseBuffer(ATL.CSimpleStringT* self, int newLength);
 
     /// <summary>
     /// The buffer holds at least minLength characters plus a terminator. The string's own length is
     /// stale until StringReleaseBuffer runs.
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public static extern unsafe sbyte* StringGetBuffer(ATL.l* self, int minLength);
+    public static extern unsafe sbyte* StringGetBuffer(ATL.CSimpleStringT* self, int minLength);
 
     /// <summary>
     /// size counts characters including the terminator. A longer value is cut short, and the return
@@ -99,50 +99,50 @@ internal class Module
     /// Returns 0 only on an exact, case-sensitive match.
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int StringCompare(ATL.a* self, sbyte* text);
+    public static extern unsafe int StringCompare(ATL.CStringT* self, sbyte* text);
 
     /// <summary>
     /// Returns the zero-based position of the first match, or -1 when text does not occur.
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int StringFind(ATL.a* self, sbyte* text);
+    public static extern unsafe int StringFind(ATL.CStringT* self, sbyte* text);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int StringReplace(ATL.a* self, sbyte* oldChar, sbyte newChar);
+    public static extern unsafe int StringReplace(ATL.CStringT* self, sbyte* oldChar, sbyte newChar);
 
     /// <summary>
     /// result receives the substring, and the caller destroys it afterwards. For example, "abcdef"
     /// with first 2 and count 3 gives "cde".
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.a* StringMid(ATL.a* self, ATL.a* result, int first, int count);
+    public static extern unsafe ATL.CStringT* StringMid(ATL.CStringT* self, ATL.CStringT* result, int first, int count);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public static extern unsafe sbyte* StringGetBuffer(ATL.l* self);
+    public static extern unsafe sbyte* StringGetBuffer(ATL.CSimpleStringT* self);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity, SpecialName]
-    public static extern unsafe ATL.a* StringConstruct(ATL.a* self, sbyte* text);
+    public static extern unsafe ATL.CStringT* StringConstruct(ATL.CStringT* self, sbyte* text);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity, SpecialName]
-    public static extern unsafe ATL.a* StringConstruct(ATL.a* self);
+    public static extern unsafe ATL.CStringT* StringConstruct(ATL.CStringT* self);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.a* StringAppend(ATL.a* self, sbyte* text);
+    public static extern unsafe ATL.CStringT* StringAppend(ATL.CStringT* self, sbyte* text);
 
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.a* StringAssign(ATL.a* self, ATL.a* source);
+    public static extern unsafe ATL.CStringT* StringAssign(ATL.CStringT* self, ATL.CStringT* source);
 
     /// <summary>
     /// For example, "abcdef" with count 3 gives "abc".
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public static extern unsafe ATL.a* StringLeft(ATL.a* self, ATL.a* result, int count);
+    public static extern unsafe ATL.CStringT* StringLeft(ATL.CStringT* self, ATL.CStringT* result, int count);
 
     /// <summary>
     /// Returns the zero-based position of the last match, or -1 when the character is absent.
     /// </summary>
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig), SuppressUnmanagedCodeSecurity]
-    public static extern unsafe int StringReverseFind(ATL.a* self, sbyte character);
+    public static extern unsafe int StringReverseFind(ATL.CStringT* self, sbyte character);
 
     /// <summary>
     /// A path longer than size is cut short, and the return then equals size.

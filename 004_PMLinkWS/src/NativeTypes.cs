@@ -1,5 +1,5 @@
 // Native MFC and ATL types that Module passes by pointer. Their layout belongs to the native
-// runtime, so they are declared empty, as a decompiler shows native types.
+// runtime, so they are declared empty.
 internal struct CWinApp { }
 internal struct CPMLinkSP2003App { }
 internal struct CObject { }
@@ -12,7 +12,7 @@ internal struct HINSTANCE__ { }
 
 namespace ATL
 {
-	internal struct a { }
-	internal struct l { }
+	internal struct CStringT { }
+	internal struct CSimpleStringT { }
 	internal struct IAtlStringMgr { }
 }
